@@ -1,0 +1,8 @@
+namespace BlackWhiteFlag
+{
+    public enum FlagStateEnum
+    {
+        Down,
+        Up,
+    }
+}
