@@ -42,8 +42,8 @@ namespace Microsoft.Phone {
                 shown.Add(((FrameworkElement)element).Name);
             }
             Panel panel = element as Panel;
-            foreach (UIElement child in panel == null ? new List<UIElement>() : panel.Children) {
-                Collect(child, shown);
+            if (panel != null) {
+                panel.Children.ForEach(child => Collect(child, shown));
             }
             ContentControl content = element as ContentControl;
             if (content != null) {

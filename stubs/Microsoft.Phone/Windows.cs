@@ -77,8 +77,10 @@ namespace System.Windows {
                 if (dot > 0) {
                     PropertyInfo property = target.GetType().GetProperty(name.Substring(dot + 1));
                     IList entries = property == null ? null : property.GetValue(target) as IList;
-                    foreach (XElement entry in entries == null ? Enumerable.Empty<XElement>() : child.Elements()) {
-                        Add(entries, Create(entry, target, names));
+                    if (entries != null) {
+                        foreach (XElement entry in child.Elements()) {
+                            Add(entries, Create(entry, target, names));
+                        }
                     }
                     continue;
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.Windows.Threading;
@@ -28,11 +29,13 @@ namespace BlackWhiteFlag {
             }
             tbScore.Text = App.HighScore.ToString();
             Timer.Start();
+            Touch.FrameReported += Touch_FrameReported;
             base.OnNavigatedTo(e);
         }
 
         protected override void OnNavigatingFrom(NavigatingCancelEventArgs e) {
             Timer.Stop();
+            Touch.FrameReported -= Touch_FrameReported;
             base.OnNavigatingFrom(e);
         }
 
@@ -51,6 +54,13 @@ namespace BlackWhiteFlag {
         #endregion private method
 
         #region private event
+
+        private void Touch_FrameReported(object sender, TouchFrameEventArgs e) {
+            TouchPointCollection tps = e.GetTouchPoints(this);
+            if (tps.Count > 0 && tps[0].Action == TouchAction.Down) {
+                NavigationService.Navigate(new Uri("/Play.xaml", UriKind.Relative));
+            }
+        }
 
         private void Timer_Tick(object sender, EventArgs e) {
             int indx = App.GameRandom.Next(0,4);
