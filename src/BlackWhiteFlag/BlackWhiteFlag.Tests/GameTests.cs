@@ -115,8 +115,9 @@ namespace BlackWhiteFlag.Tests {
             StringBuilder seen = new StringBuilder();
             for (int step = 0; step < 200; step++) {
                 Emulator.Step(TimeSpan.FromMilliseconds(50));
-                seen.AppendLine(Emulator.Screen());
-                if (Emulator.Screen().Contains(text)) {
+                string screen = Emulator.Screen();
+                seen.AppendLine(screen);
+                if (screen.Contains(text)) {
                     return seen.ToString();
                 }
             }
