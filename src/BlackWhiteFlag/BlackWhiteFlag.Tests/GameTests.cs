@@ -35,6 +35,9 @@ namespace BlackWhiteFlag.Tests {
         public void RightAnswerScoresAndWrongAnswerEndsTheGame() {
             Start();
             Tap(400, 240);
+            // Leaving the game and coming back to it restarts it, still answering touch.
+            ((App)Application.Current).RootFrame.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            ((App)Application.Current).RootFrame.GoBack();
             Emulator.Step(TimeSpan.FromSeconds(0.5));
             Assert.Matches(@"^Play .*\[[紅白]\] \[Score: \] \[0\] \[Level: \] \[1\]$", Emulator.Screen());
             Emulator.Report(TouchAction.Down, new Point(200, 100));

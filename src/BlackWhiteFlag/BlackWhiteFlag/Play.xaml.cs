@@ -37,12 +37,10 @@ namespace BlackWhiteFlag {
             UpdateTimer = new System.Windows.Threading.DispatcherTimer();
             UpdateTimer.Interval = TimeSpan.FromSeconds(0.3);
             UpdateTimer.Tick += UpdateTimer_Tick;
-            UpdateTimer.Start();
             RightStoryboard.Completed += RightStoryboard_Completed;
             WrongStoryboard.Completed += WrongStoryboard_Completed;
             LevelUpStoryboard.Completed += LevelUpStoryboard_Completed;
             HighScoreStoryboard.Completed += HighScoreStoryboard_Completed;
-            Touch.FrameReported += Touch_FrameReported;
             right = SoundEffect.FromStream(TitleContainer.OpenStream("right.wav"));
             wrong = SoundEffect.FromStream(TitleContainer.OpenStream("wrong.wav"));
             high = SoundEffect.FromStream(TitleContainer.OpenStream("high.wav"));
@@ -113,6 +111,8 @@ namespace BlackWhiteFlag {
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e) {
             InitGame();
+            UpdateTimer.Start();
+            Touch.FrameReported += Touch_FrameReported;
             base.OnNavigatedTo(e);
         }
 
