@@ -31,7 +31,7 @@ namespace BlackWhiteFlag {
         public Play() {
             InitializeComponent();
             AnswerTimer = new DispatcherTimer();
-            AnswerTimer.Tick += GameTimer_Tick;
+            AnswerTimer.Tick += AnswerTimer_Tick;
             TextTimer = new DispatcherTimer();
             TextTimer.Tick += TextTimer_Tick;
             UpdateTimer = new System.Windows.Threading.DispatcherTimer();
@@ -170,7 +170,7 @@ namespace BlackWhiteFlag {
             }
         }
 
-        private void GameTimer_Tick(object sender, EventArgs e) {
+        private void AnswerTimer_Tick(object sender, EventArgs e) {
             AnswerTimer.Stop();
             CheckAnswer();
         }
