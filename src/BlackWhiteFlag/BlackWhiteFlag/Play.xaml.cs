@@ -63,16 +63,16 @@ namespace BlackWhiteFlag {
             if (isGameOver) {
                 return;
             }
-            bool isTapRight = false;
+            bool isTapRed = false;
             TouchPointCollection tps = e.GetTouchPoints(this);
             if (tps.Count > 0) {
                 System.Windows.Point position = tps[0].Position;
-                isTapRight = position.X < 400;
+                isTapRed = position.X < 400;
                 TapAction(position, tps[0].Action);
             }
             if (tps.Count > 1) {
                 System.Windows.Point position = tps[1].Position;
-                if (position.X < 400 && isTapRight) {
+                if (position.X < 400 && isTapRed) {
                     return;
                 }
                 TapAction(position, tps[1].Action);
