@@ -262,19 +262,18 @@ namespace BlackWhiteFlag {
         }
 
         private bool IsAnswerRight(RightFlagStateEnum rightAnswer) {
-            int temp = 0;
+            int nowAnswer = 0;
             if (RedState == FlagStateEnum.Up) {
-                temp += 0x8;
+                nowAnswer += (int)RightFlagStateEnum.RedUp;
             } else {
-                temp += 0x4;
+                nowAnswer += (int)RightFlagStateEnum.RedDown;
             }
             if (WhiteState == FlagStateEnum.Up) {
-                temp += 0x2;
+                nowAnswer += (int)RightFlagStateEnum.WhiteUp;
             } else {
-                temp += 0x1;
+                nowAnswer += (int)RightFlagStateEnum.WhiteDown;
             }
-            int temp2 = ((int)rightAnswer) & temp;
-            if (temp2 == (int)rightAnswer) {
+            if ((((int)rightAnswer) & nowAnswer) == (int)rightAnswer) {
                 return true;
             }
             return false;
